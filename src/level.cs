@@ -244,13 +244,12 @@ public class level : MonoBehaviour
 			}
 			Iap.m_instance.updateData("hp",0);
 		}
-		// Torches use the same MAXHP cap as stamina.
-		if (Utils.m_instance.m_save_torchPropData < data.MAXHP)
+		if (Utils.m_instance.m_save_torchPropData < data.MAXTORCH)
 		{
 			Utils.m_instance.m_save_torchPropData += data.rewardData[id,2];
-			if (Utils.m_instance.m_save_torchPropData >= data.MAXHP)
+			if (Utils.m_instance.m_save_torchPropData >= data.MAXTORCH)
 			{
-				Utils.m_instance.m_save_torchPropData = data.MAXHP;
+				Utils.m_instance.m_save_torchPropData = data.MAXTORCH;
 			}
 			Iap.m_instance.updateData("torch",0);
 		}
@@ -887,6 +886,7 @@ public class level : MonoBehaviour
 			Utils.m_instance.m_saveCinmaState[i] = false;
 		}
 		Utils.m_instance.saveData ();
+		StartCoroutine (toGame (1f));
 		
 	}
 	

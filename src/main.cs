@@ -27,7 +27,7 @@ public class main : MonoBehaviour {
 		{
 			Utils.m_instance.m_useMainMusic =true;
 		}
-		if(Utils.m_instance.m_curLanState == languageState.cn)
+		if(Utils.m_instance.m_curLanState == CUR_LAN.cn)
 		{
 			Utils.m_instance.m_curLanguageId = languageConstant.cn;
 		}else

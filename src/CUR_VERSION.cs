@@ -1,0 +1,5 @@
+public enum CUR_VERSION
+{
+	V_1,
+	V_2
+}

@@ -1,0 +1,9 @@
+public class HEvent
+{
+	public string type;
+
+	public HEvent(string type)
+	{
+		this.type = type;
+	}
+}

@@ -1,0 +1,8 @@
+public enum SWITCH_TYPE
+{
+	MOVE_LEFT,
+	MOVE_RIGHT,
+	MOVE_UP,
+	MOVE_DOWN,
+	ROTATE
+}

@@ -1,0 +1,4 @@
+public enum Scale_TYPE
+{
+	MOVE_Y
+}

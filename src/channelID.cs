@@ -1,0 +1,5 @@
+public enum channelID
+{
+	none,
+	muzhiwan
+}

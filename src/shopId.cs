@@ -1,0 +1,10 @@
+public enum shopId
+{
+	none,
+	shop,
+	buyTip,
+	buyLevel,
+	reward,
+	buyLitSingleTorch,
+	buyLitAllTorchs
+}
