@@ -12,15 +12,25 @@ public static class Host
     static StringWriter s_out;
     public static string Log { get { return s_out.ToString(); } }
 
-    /// <summary>A fresh PlayerPrefs file holding the given saved values (name, int), then the scene.</summary>
-    public static void Start(string scene, params (string key, int value)[] saved)
+    /// <summary>A fresh PlayerPrefs file holding the given saved values (ints, floats, strings), then the scene.
+    /// A save holds six lives and a fresh life timer unless it says otherwise.</summary>
+    public static void Start(string scene, params (string key, object value)[] saved)
     {
         Environment.SetEnvironmentVariable("UNITY_PLAYERPREFS", Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid() + ".txt"));
         PlayerPrefs.DeleteAll();
         if (saved.Length > 0)
         {
             PlayerPrefs.SetInt("m_saveMaxLevel", 0);
-            foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
+            PlayerPrefs.SetInt("m_save_hpData", 6);
+            PlayerPrefs.SetInt("m_saveAddHpCgTime", Utils.TickToMilliSec(DateTime.Now.Ticks));
+            PlayerPrefs.SetInt("m_save_curDay", DateTime.Now.Day);
+            PlayerPrefs.SetInt("m_curLanguageId", -1);
+            foreach (var (key, value) in saved)
+            {
+                if (value is int i) PlayerPrefs.SetInt(key, i);
+                else if (value is float f) PlayerPrefs.SetFloat(key, f);
+                else PlayerPrefs.SetString(key, (string)value);
+            }
             PlayerPrefs.Save();
         }
         Android.Activity.PayForTests(false);
@@ -31,16 +41,16 @@ public static class Host
     }
 
     /// <summary>From loadData (the persistent _data object) to the scene main sends the player to.</summary>
-    public static void StartGame(params (string key, int value)[] saved)
+    public static void StartGame(params (string key, object value)[] saved)
     {
         Start("loadData", saved);
         Wait(7);
     }
 
     /// <summary>Level select, with the prologue won and its tutorial seen.</summary>
-    public static void StartLevelSelect(params (string key, int value)[] saved)
+    public static void StartLevelSelect(params (string key, object value)[] saved)
     {
-        var all = new (string, int)[saved.Length + 2];
+        var all = new (string, object)[saved.Length + 2];
         all[0] = ("m_xuyanState", 1);
         all[1] = ("m_save_playLevelTeach", 1);
         saved.CopyTo(all, 2);
