@@ -15,7 +15,7 @@ public class CinemaTests
     [Fact]
     public void TheMapTriggerPlaysThePrologueOnceThroughItsWaitsAndTeachingToItsEnd()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero cinema0");
         Assert.True(Utils.m_instance.m_cinemaState);
         Assert.Equal(0, game.m_instance.m_moveSpeed);
@@ -68,7 +68,7 @@ public class CinemaTests
     [Fact]
     public void APlayedCutsceneIsNotPlayedAgainAndItsWaitsAreSkippedOnReplay()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Utils.m_instance.m_saveCinmaState[0] = true;
         Host.Do("touch hero cinema0");
         Assert.False(Utils.m_instance.m_cinemaState);
@@ -85,7 +85,7 @@ public class CinemaTests
     [Fact]
     public void TheMoveDemoFollowsTheHandsEventsAndIsSkippedOnReplay()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero cinema2");
         tapWhenTyped();
         tapWhenTyped();
@@ -110,7 +110,7 @@ public class CinemaTests
     [Fact]
     public void ADelayThenAllTheHeroesThenAFadeToBlackEndTheStory()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero cinema15");
         tapWhenTyped();
         Host.Wait(1.9f);
@@ -134,7 +134,7 @@ public class CinemaTests
     [Fact]
     public void StoryEventsShowTheOtherHeroTheCageAndTheParting()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero cinema15");
         PlayerLoop.Step();
         cinemaScene scene = cinemaScene.m_instance;
@@ -163,7 +163,7 @@ public class CinemaTests
     [Fact]
     public void TheEndingWaitsOnAKeyThenGoesBackToLevelSelect()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero cinema24");
         tapWhenTyped();
         Assert.Equal("Thank you - let's go home.", dialog.text);

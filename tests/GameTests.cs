@@ -3,13 +3,6 @@ using Xunit;
 
 public class GameTests
 {
-    public static void startLevelOne(params (string key, object value)[] saved)
-    {
-        Host.StartGame(saved);
-        Assert.Equal("game", PlayerLoop.sceneName);
-        PlayerLoop.Step();
-    }
-
     static void lightAll()
     {
         Host.Do("touch hero map1/huoju", "touch hero stand/huoju", "touch hero teach/huoju");
@@ -18,7 +11,7 @@ public class GameTests
     [Fact]
     public void HeroesWalkAndFallAndTheTorchesTheyTouchLightUntilTheLevelIsWon()
     {
-        startLevelOne(("m_save_hpData", 6));
+        Host.StartLevelOne(("m_save_hpData", 6));
         Assert.Equal("x3", Host.Get<tk2dTextMesh>("TL/data/hj").text);
         Assert.Equal("x6", Host.Get<tk2dTextMesh>("TR/data/hp").text);
         Vector3 start = Host.Find("map1/hero").transform.position;
@@ -56,7 +49,7 @@ public class GameTests
     [Fact]
     public void ALevelEndingAChapterOpensTheChapterOfferWhoseExitGoesOn()
     {
-        startLevelOne(("m_saveMaxLevel", 10));
+        Host.StartLevelOne(("m_saveMaxLevel", 10));
         Utils.m_instance.m_cruPlayLevel = 10;
         Utils.m_instance.loadLayer_evaluate();
         Host.Do("press btn_no");
@@ -72,7 +65,7 @@ public class GameTests
     [Fact]
     public void WithNoLifeLeftAWinOpensTheShopAndLeavingItGoesToLevelSelect()
     {
-        startLevelOne(("m_save_hpData", 0));
+        Host.StartLevelOne(("m_save_hpData", 0));
         lightAll();
         Host.Do("press btn_no");
         Assert.True(Iap.m_instance.toContinueGame);
@@ -86,7 +79,7 @@ public class GameTests
     [Fact]
     public void BuyingLivesWhenOutOfThemContinuesToTheNextLevel()
     {
-        startLevelOne(("m_save_hpData", 0));
+        Host.StartLevelOne(("m_save_hpData", 0));
         lightAll();
         Host.Do("press btn_no");
         Android.Activity.PayForTests(true);
@@ -100,7 +93,7 @@ public class GameTests
     [Fact]
     public void AfterTheLastLevelTheWinGoesToLevelSelect()
     {
-        startLevelOne(("m_saveMaxLevel", data.MAXLevel));
+        Host.StartLevelOne(("m_saveMaxLevel", data.MAXLevel));
         Utils.m_instance.m_cruPlayLevel = data.MAXLevel - 1;
         game.m_instance.gameWinContinue();
         Host.Wait(0.5f);
@@ -110,7 +103,7 @@ public class GameTests
     [Fact]
     public void PropsLightAllTorchesOrOneTappedTorchAndTooFewOpenThePacks()
     {
-        startLevelOne(("m_save_torchPropData", 1));
+        Host.StartLevelOne(("m_save_torchPropData", 1));
         Host.Do("press btn_usetorch");
         Assert.True(game.m_instance.m_pause);
         Assert.Equal("是否消耗 3 个道具点燃剩下的火炬。", Host.Get<UILabel>("buylit(Clone)/data/item/title/mess/bar/text").text);

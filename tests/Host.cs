@@ -58,6 +58,14 @@ public static class Host
         Assert.Equal("level", PlayerLoop.sceneName);
     }
 
+    /// <summary>The first level's game scene, its map started.</summary>
+    public static void StartLevelOne(params (string key, object value)[] saved)
+    {
+        StartGame(saved);
+        Assert.Equal("game", PlayerLoop.sceneName);
+        PlayerLoop.Step();
+    }
+
     public static void Wait(float seconds) { PlayerLoop.Run(seconds); }
     public static void Do(params string[] lines) { foreach (string l in lines) Player.Exec(l); }
     public static GameObject Find(string path) { return Player.find(path); }

@@ -6,7 +6,7 @@ public class WorldTests
     [Fact]
     public void ASwitchDrivesItsPlatformAndTouchedAgainDrivesItBack()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero map1/switch");
         Assert.Equal(1, Host.Get<tk2dSprite>("map1/switch").spriteId);
         Host.Wait(1.2f);
@@ -20,7 +20,7 @@ public class WorldTests
     [Fact]
     public void ClosingASwitchReversesEachDirectionButNotTheTurn()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         switchLogic s = Host.Get<switchLogic>("map1/switch");
         s.m_type = SWITCH_TYPE.MOVE_DOWN;
         Host.Do("touch hero map1/switch");
@@ -42,7 +42,7 @@ public class WorldTests
     [Fact]
     public void PlatformsStandStillWhileTheGameIsPaused()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero map1/switch", "press btn_usetorch");
         Host.Wait(1.2f);
         Assert.Equal(3, Host.Find("map1/platform").transform.position.x, 1);
@@ -51,7 +51,7 @@ public class WorldTests
     [Fact]
     public void AnIcePlatformTouchedByAHeroFlashesAndBreaksAfterFourSeconds()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero map1/ice");
         Host.Wait(2.4f);
         Assert.True(Host.Get<tk2dSprite>("map1/ice/sprite").color.a < 0.5f);
@@ -67,7 +67,7 @@ public class WorldTests
     [Fact]
     public void TheHeroTurnsRoundOnAContact()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Host.Do("touch hero map1/platform");
         Host.Wait(0.5f);
         float x = Host.Find("map1/hero").transform.position.x;
@@ -79,7 +79,7 @@ public class WorldTests
     [Fact]
     public void TheCameraButtonOpensTheWindowWhichRandomModeMovesBetweenColumns()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Camera cam2 = game.m_instance.m_cam2Canmera;
         Assert.False(cam2.enabled);
         Host.Do("press btn_changeCamera");
@@ -97,7 +97,7 @@ public class WorldTests
     [Fact]
     public void ScaleModeWidensTheWindowThenNarrowsIt()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         Object.Destroy(Host.Find("map1/mode"));
         scaleMode mode = new GameObject("scale").AddComponent<scaleMode>();
         mode.m_moveSpeed = 0.5f;
@@ -114,7 +114,7 @@ public class WorldTests
     [Fact]
     public void TheWindowsPlacementAndInsideTest()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         game g = game.m_instance;
         g.randomSecordWorld(new Vector3(0.2f, 0, 0), 0.3f, 0.5f, true);
         Assert.Equal(new Rect(0.2f, 0.25f, 0.3f, 0.5f), g.m_cam2Canmera.rect);
@@ -128,7 +128,7 @@ public class WorldTests
     [Fact]
     public void AHeroInsideTheOpenWindowBelongsToTheSecondWorld()
     {
-        GameTests.startLevelOne();
+        Host.StartLevelOne();
         GameObject hero = Host.Find("map1/hero");
         Host.Do("press btn_changeCamera");
         hero.transform.position = new Vector3(-4, 0, 0);
