@@ -42,6 +42,11 @@ public static class Player
         if (w.Length == 0 || w[0].StartsWith("#")) return;
         GameObject a = w.Length > 1 ? find(w[1]) : null;
         if (w.Length > 1 && a == null && w[0] != "wait" && w[0] != "swipe" && w[0] != "key") { Console.WriteLine("no object " + w[1]); return; }
+        PlayerLoop.guard(() => exec(w, a), a);
+    }
+
+    static void exec(string[] w, GameObject a)
+    {
         switch (w[0])
         {
             case "wait": PlayerLoop.Run(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
@@ -77,7 +82,7 @@ public static class Player
     {
         sb.Append(new string(' ', depth * 2)).Append(go.name);
         if (!go.activeSelf) sb.Append(" (off)");
-        if (depth == 0) sb.Append(" at " + go.transform.position);
+        if (depth == 0 || go.GetComponent<Collider>() != null) sb.Append(" at " + go.transform.position);
         foreach (Component c in go.m_components)
         {
             switch (c)
@@ -89,7 +94,6 @@ public static class Player
                 case tk2dButton bt: sb.Append(bt.enabled ? " [button]" : " [button disabled]"); break;
                 case Camera cam: sb.Append(" camera" + (cam.enabled ? "" : " (disabled)") + " rect=" + cam.rect); break;
                 case AudioSource au: if (au.isPlaying) sb.Append(" playing"); break;
-                case Collider col: if (depth > 0) sb.Append(" at " + go.transform.position); break;
             }
         }
         sb.AppendLine();
