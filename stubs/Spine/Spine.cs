@@ -1,6 +1,6 @@
 // Stand-in for the Spine runtime: a SkeletonAnimation with no animation data of its own. Its
-// AnimationState raises Event when the host input or a test emits a Spine event (standing in for the
-// animation data), and End when the host ends the current animation.
+// AnimationState raises Event when the host input or a test emits a Spine event, standing in for the
+// animation data; with no data, no animation ends, so End is never raised.
 using System;
 using UnityEngine;
 
@@ -26,7 +26,6 @@ namespace Spine
         public event EventDelegate Event;
         public event StartEndDelegate End;
         internal void emit(string name) { Event?.Invoke(this, 0, new Event { Data = new EventData { Name = name } }); }
-        internal void end() { End?.Invoke(this, 0); }
         public override string ToString() { return m_animation; }
     }
 }
@@ -39,9 +38,8 @@ public class SkeletonAnimation : MonoBehaviour
     public Spine.AnimationState state { get { return m_state; } }
     public string AnimationName { get { return m_state.m_animation; } set { m_state.m_animation = value; } }
 
-    /// <summary>The host or a test emits a Spine event; "end" as an animation's end goes to End.</summary>
+    /// <summary>The host or a test emits a Spine event.</summary>
     public void emit(string eventName) { m_state.emit(eventName); }
-    public void endAnimation() { m_state.end(); }
     protected override void onClone() { m_state = new Spine.AnimationState { m_animation = m_state.m_animation }; }
 }
 

@@ -65,13 +65,9 @@ namespace UnityEngine
             PlayerLoop.resume(co);
             return co;
         }
-        public void StopAllCoroutines()
-        {
-            foreach (Coroutine co in PlayerLoop.s_coroutines.Where(c => c.owner == this)) co.done = true;
-        }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform m_parent;
         internal List<Transform> m_children = new List<Transform>();
@@ -94,7 +90,6 @@ namespace UnityEngine
             get { return m_parent; }
             set { Vector3 p = position; setParent(value); position = p; }
         }
-        public void SetParent(Transform p) { parent = p; }
         internal void setParent(Transform p)
         {
             m_parent?.m_children.Remove(this);
@@ -117,6 +112,5 @@ namespace UnityEngine
             return t;
         }
         public Transform FindChild(string path) { return Find(path); }
-        public IEnumerator GetEnumerator() { return m_children.ToList().GetEnumerator(); }
     }
 }

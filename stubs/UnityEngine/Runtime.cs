@@ -24,7 +24,7 @@ namespace UnityEngine
         public static float time;
     }
 
-    public enum KeyCode { Escape, Space, Return }
+    public enum KeyCode { Escape }
 
     public static class Input
     {
