@@ -133,4 +133,19 @@ public class GameTests
         Assert.Equal(2, game.m_instance.m_gameState);
         Assert.Equal(0, Utils.m_instance.m_save_torchPropData);
     }
+
+    [Fact]
+    public void PropsBoughtFromThePackListBringTheLightOfferBack()
+    {
+        Host.StartLevelOne(("m_save_torchPropData", 0));
+        Host.Do("press btn_usetorch", "press btn_shop_buyLit");
+        Android.Activity.PayForTests(true);
+        Host.Do("press shop(Clone)/data/item2/btn_buy");
+        Host.Wait(0.1f);
+        Assert.Equal(3, Utils.m_instance.m_save_torchPropData);
+        Assert.Null(Host.Find("shop(Clone)"));
+        Assert.NotNull(Host.Find("buylit(Clone)"));
+        Assert.True(game.m_instance.m_pause);
+        Assert.Equal(shopId.none, Iap.m_instance.m_lastshopId);
+    }
 }
