@@ -208,6 +208,7 @@ public class Iap : MonoBehaviour {
                             Utils.m_instance.m_saveMaxLevel = data.m_levelData[i + 1];
                         }
                     }
+                    toBuyLevel = false;
                     Destroy(layerShop);
                     Utils.m_instance.LoadLevelAsync("level");
                 }break;
@@ -215,6 +216,7 @@ public class Iap : MonoBehaviour {
                 {
                     //buy level
                     Utils.m_instance.m_saveMaxLevel = data.MAXLevel;
+                    toBuyLevel = false;
                     Destroy(layerShop);
                     Utils.m_instance.LoadLevelAsync("level");
                 } break;

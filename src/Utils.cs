@@ -347,11 +347,10 @@ public class Utils : MonoBehaviour
 		}
 
 		System.DateTime theTime = System.DateTime.Now;
-		// Only the day of the month is compared, so a gap of exactly a month, such as the 5th to
-		// the next 5th, does not reset the daily play time and rewards.
-		if(m_save_curDay != theTime.Day)//昨天没玩，重置数据
+		int today = (int)(theTime.Ticks / System.TimeSpan.TicksPerDay);
+		if(m_save_curDay != today)//昨天没玩，重置数据
 		{			
-			m_save_curDay = theTime.Day;						
+			m_save_curDay = today;						
 			m_save_playTime = 0;			
 			m_save_curGetRewardId = 0;
 			for(int i = 0; i < m_save_PlayTimeReward.Length; ++i)

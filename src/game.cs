@@ -77,6 +77,7 @@ public class game : MonoBehaviour {
 		if(m_gameEndState == 6)
 		{
 			m_gameEndState = 0;
+			audionlogic.m_instance.StopEffMusic();
 			Utils.m_instance.LoadLevelAsync("level");
 		}
 	}
@@ -101,6 +102,7 @@ public class game : MonoBehaviour {
 	/// </summary>
 	public void initGameWin()
 	{
+		audionlogic.m_instance.StopEffMusic();
 		Utils.m_instance.m_xuyanState = true;
 		int curLevel = Utils.m_instance.m_cruPlayLevel;
 		if(data.toBuyLevel(curLevel))
@@ -221,8 +223,13 @@ public class game : MonoBehaviour {
 
 	void event_useTorch(tk2dButton source)
 	{
+		// While a cutscene plays, the button only ends its key wait.
+		if(Utils.m_instance.m_cinemaState)
+		{
+			endKeyWait();
+			return;
+		}
 		Iap.m_instance.loadShop(shopId.buyLitAllTorchs);
-		endKeyWait();
 	}
 
 	void endKeyWait()

@@ -42,7 +42,8 @@ public class CinemaTests
         Assert.True(cinemaScene.m_instance.m_waitKey);
         Host.Do("press btn_tap");
         Assert.Null(Host.Find("teach_hp"));
-        Host.Do("press btn_usetorch", "press buylit(Clone)/data/btn_shop_exit");
+        Host.Do("press btn_usetorch");
+        Assert.Null(Host.Find("buylit(Clone)"));
         Assert.NotNull(Host.Find("dialog/teach_hp"));
         Assert.Equal(-20, Host.Find("TR/data/hp").transform.position.z);
         foreach (string layer in new[] { "teach_hp", "teach_torch", "teach_torch2" })

@@ -37,6 +37,7 @@ public class GameTests
         Assert.Equal(1, Host.Get<UILabel>("pingjia(Clone)/data/btn_no/info/mess/bar/text").color.a);
         Host.Do("press btn_yes");
         Assert.Contains("open url: ", Host.Log);
+        Assert.False(audionlogic.m_instance.m_audio_music_fire.isPlaying);
         Host.Wait(0.5f);
         Assert.Equal("game", PlayerLoop.sceneName);
         Assert.Equal(1, Utils.m_instance.m_cruPlayLevel);

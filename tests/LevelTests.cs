@@ -37,7 +37,11 @@ public class LevelTests
         Assert.Equal(-6 * 19.2f, mapX, 3);
 
         Utils.m_instance.m_version = CUR_VERSION.V_1;
-        for (int i = 0; i < 5; i++) Host.Do("swipe Left");
+        Utils.m_instance.LoadLevelAsync("level");
+        Host.Wait(0.5f);
+        Assert.False(Host.Find("layer_map/data/64").activeSelf);
+        Assert.Equal("x6", Host.Get<tk2dTextMesh>("TR/data/hp").text);
+        for (int i = 0; i < 8; i++) Host.Do("swipe Left");
         Host.Wait(0.6f);
         Assert.Equal(-9 * 19.2f, mapX, 3);
         for (int i = 0; i < 12; i++) Host.Do("press layer_ui/CC/btn_L");

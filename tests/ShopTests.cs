@@ -35,12 +35,15 @@ public class ShopTests
     [Fact]
     public void ChapterAndAllLevelsBuysOpenLevelsAndReloadLevelSelect()
     {
-        Host.StartLevelSelect(("m_saveMaxLevel", 4));
+        Host.StartLevelOne(("m_saveMaxLevel", 10));
+        Utils.m_instance.m_cruPlayLevel = 10;
+        Utils.m_instance.loadLayer_evaluate();
+        Host.Do("press btn_no");
         Android.Activity.PayForTests(true);
-        Iap.m_instance.savaCurLevel = 10;
-        Iap.m_instance.toBuy(9);
+        Host.Do("press buylevel(Clone)/data/item0/btn_buy");
         PlayerLoop.Step();
         Assert.Equal(15, Utils.m_instance.m_saveMaxLevel);
+        Assert.False(Iap.m_instance.toBuyLevel);
         Host.Wait(0.5f);
         Assert.Equal("level", PlayerLoop.sceneName);
         Iap.m_instance.toBuy(10);

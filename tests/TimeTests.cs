@@ -13,12 +13,14 @@ public class TimeTests
         Assert.InRange(Utils.m_instance.m_save_playTime, 501.9f, 502.1f);
         Assert.True(Utils.m_instance.m_save_PlayTimeReward[0]);
 
-        Host.Start("loadData", ("m_save_curDay", DateTime.Now.Day % 28 + 1), ("m_save_playTime", 500f), ("m_save_curGetRewardId", 2),
+        int today = (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay);
+        int sameDateLastMonth = (int)(DateTime.Now.AddMonths(-1).Ticks / TimeSpan.TicksPerDay);
+        Host.Start("loadData", ("m_save_curDay", sameDateLastMonth), ("m_save_playTime", 500f), ("m_save_curGetRewardId", 2),
             ("m_save_PlayTimeReward", "True|True|False|False|False|False"));
         Assert.True(Utils.m_instance.m_save_playTime < 1);
         Assert.Equal(0, Utils.m_instance.m_save_curGetRewardId);
         Assert.All(Utils.m_instance.m_save_PlayTimeReward, Assert.False);
-        Assert.Equal(DateTime.Now.Day, Utils.m_instance.m_save_curDay);
+        Assert.Equal(today, Utils.m_instance.m_save_curDay);
     }
 
     [Fact]
