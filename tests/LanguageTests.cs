@@ -90,10 +90,9 @@ public class LanguageTests
     [Fact]
     public void TheYoumuziBuildReadsChineseOnly()
     {
-        PlayerLoop.Start("loadData");
-        Utils.m_instance = null;
-        GameObject.Find("_data").GetComponent<Utils>().m_curLanState = CUR_LAN.YOUMUZI;
-        PlayerLoop.Step();
+        Host.Start("loadData");
+        Utils.m_instance.m_curLanState = CUR_LAN.YOUMUZI;
+        typeof(Utils).GetMethod("Start", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Utils.m_instance, null);
         Utils.m_instance.m_curLanguageId = languageConstant.de;
         Assert.Equal("点按这个按钮，\n打开通往第二世界的窗口，看看另一边有什么。", Utils.m_instance.getCinemaText(18));
         Assert.Null(Utils.m_instance.m_cinemaTextData[18].m_de);

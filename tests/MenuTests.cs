@@ -93,8 +93,10 @@ public class MenuTests
         Assert.Equal("3元 购买游戏全部关卡提示", Host.Get<UILabel>("buytip(Clone)/data/item/title/mess/bar/text").text);
         Assert.Null(Host.Find("tip(Clone)"));
 
-        Host.StartLevelSelect(("m_save_buyTip", 1));
-        Host.Do("press btn_buyTip");
+        Android.Activity.PayForTests(true);
+        Host.Do("press btn_shop_buyTip");
+        PlayerLoop.Step();
+        Assert.True(Utils.m_instance.m_save_buyTip);
         Assert.Equal("第九章", Host.Get<UILabel>("tip(Clone)/data/8/info/bar/text").text);
         Assert.Equal(6, Host.Find("tip(Clone)/data/list/Content").transform.childCount);
         Host.Do("press tip(Clone)/data/3");

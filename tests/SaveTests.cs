@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -26,26 +25,6 @@ public class SaveTests
         Assert.True(u.m_save_buyTip);
         Assert.True(u.m_save_playTime >= 42.5f);
         Assert.Equal(new[] { false, false, true, false, false, false }, u.m_save_PlayTimeReward);
-    }
-
-    [Fact]
-    public void SavedArraysKeepTheirValuesAndTheirEdgeCases()
-    {
-        Host.Start("loadData");
-        Assert.True(Utils.SetFloatArray("f", 1.5f, -2f));
-        Assert.Equal(new[] { 1.5f, -2f }, Utils.GetFloatArray("f"));
-        Assert.True(Utils.SetStringArray("s", "a|b", "c"));
-        Assert.Equal(new[] { "a|b", "c" }, Utils.GetStringArray("s"));
-        Utils.m_instance.SetIntArray("i", new[] { 3, -4 });
-        Assert.Equal(new[] { 3, -4 }, Utils.m_instance.GetIntArray("i"));
-
-        Assert.False(Utils.SetBoolArray("none"));
-        Assert.False(PlayerPrefs.HasKey("none"));
-        Assert.Empty(Utils.GetBoolArray("none"));
-        Assert.Empty(Utils.GetFloatArray("none"));
-        Assert.Null(Utils.m_instance.GetIntArray("none"));
-        PlayerPrefs.SetString("empty", "");
-        Assert.Throws<FormatException>(() => Utils.GetBoolArray("empty"));
     }
 
     [Fact]

@@ -55,7 +55,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void TheNewUserPackSellsOnceAndTheTipBuyOpensTheTips()
+    public void TheNewUserPackSellsOnce()
     {
         Host.StartLevelSelect();
         Host.Do("press btn_buyreward");
@@ -69,11 +69,6 @@ public class ShopTests
         Assert.Equal(7, Utils.m_instance.m_save_hpData);
         Host.Do("press buyreward(Clone)/data/btn_shop_exit", "press btn_buyreward");
         Assert.True(Host.Find("buyreward(Clone)/data/item/buytip").activeSelf);
-
-        Host.Do("press buyreward(Clone)/data/btn_shop_exit", "press btn_buyTip", "press btn_shop_buyTip");
-        PlayerLoop.Step();
-        Assert.True(Utils.m_instance.m_save_buyTip);
-        Assert.NotNull(Host.Find("tip(Clone)"));
     }
 
     [Fact]

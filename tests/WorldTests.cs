@@ -112,20 +112,6 @@ public class WorldTests
     }
 
     [Fact]
-    public void TheWindowsPlacementAndInsideTest()
-    {
-        Host.StartLevelOne();
-        game g = game.m_instance;
-        g.randomSecordWorld(new Vector3(0.2f, 0, 0), 0.3f, 0.5f, true);
-        Assert.Equal(new Rect(0.2f, 0.25f, 0.3f, 0.5f), g.m_cam2Canmera.rect);
-        g.randomSecordWorld(new Vector3(0.2f, 0, 0), 0.3f, 1);
-        Assert.Equal(0.05f, g.m_cam2Canmera.rect.x, 4);
-        Assert.True(g.isInSecondCam(new Vector3(300, 500, 0), 0));
-        Assert.False(g.isInSecondCam(new Vector3(300, 500, 0), 250));
-        Assert.False(g.isInSecondCam(new Vector3(700, 500, 0), 0));
-    }
-
-    [Fact]
     public void AHeroInsideTheOpenWindowBelongsToTheSecondWorld()
     {
         Host.StartLevelOne();

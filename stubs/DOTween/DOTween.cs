@@ -7,7 +7,7 @@ namespace DG.Tweening
 {
     public delegate void TweenCallback();
     public enum Ease { Linear, OutBack }
-    public enum LoopType { Restart, Yoyo }
+    public enum LoopType { Yoyo }
     public enum RotateMode { Fast }
 
     public class Tweener
@@ -33,7 +33,7 @@ namespace DG.Tweening
         }
 
         public Tweener SetEase(Ease ease) { return this; }
-        public Tweener SetLoops(int loops, LoopType type = LoopType.Restart) { m_loops = loops; m_loopType = type; return this; }
+        public Tweener SetLoops(int loops, LoopType type) { m_loops = loops; m_loopType = type; return this; }
         public Tweener SetDelay(float delay) { m_delay = delay; return this; }
         public Tweener OnComplete(TweenCallback callback) { m_onComplete = callback; return this; }
 

@@ -1,10 +1,10 @@
-// Stand-in for the FingerGestures plug-in: the gesture events that the host input sends as OnTap,
-// OnSwipe and OnDrag messages.
+// Stand-in for the FingerGestures plug-in: the gesture events that the host input sends as OnTap and
+// OnSwipe messages, and the drag gesture that level.OnDrag reads (the host sends no drags).
 using UnityEngine;
 
 public class FingerGestures
 {
-    public enum SwipeDirection { Left, Right, Up, Down }
+    public enum SwipeDirection { Left, Right }
 }
 
 public class TapGesture

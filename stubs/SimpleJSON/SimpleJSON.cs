@@ -15,18 +15,7 @@ public class JSONNode
         get { return new JSONNode(m_data != null && m_data.IsObject && ((IDictionary)m_data).Contains(key) ? m_data[key] : null); }
     }
     public string Value { get { return m_data == null ? "" : m_data.ToString(); } }
-    public int AsInt
-    {
-        get
-        {
-            if (m_data == null) return 0;
-            if (m_data.IsInt) return (int)m_data;
-            if (m_data.IsLong) return (int)(long)m_data;
-            if (m_data.IsDouble) return (int)(double)m_data;
-            int.TryParse(Value, out int v);
-            return v;
-        }
-    }
+    public int AsInt { get { return m_data == null ? 0 : (int)m_data; } }
     public override string ToString() { return Value; }
 }
 

@@ -46,7 +46,6 @@ public class SkeletonAnimation : MonoBehaviour
 [AttributeUsage(AttributeTargets.Field)]
 public class SpineAnimation : Attribute
 {
-    public string startsWith;
     public string dataField;
-    public SpineAnimation(string startsWith = "", string dataField = "") { this.startsWith = startsWith; this.dataField = dataField; }
+    public SpineAnimation(string startsWith = "", string dataField = "") { this.dataField = dataField; }
 }

@@ -72,16 +72,12 @@ namespace UnityEngine
 
     public class Collision { }
 
-    public class Texture2D : Object
-    {
-        public int width = 256, height = 256;
-    }
+    public class Texture2D : Object { }
 
     public class Sprite : Object
     {
-        public Texture2D texture;
         public Rect rect;
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { texture = texture, rect = rect, name = texture.name }; }
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) { return new Sprite { rect = rect, name = texture.name }; }
     }
 
     public class SpriteRenderer : Component

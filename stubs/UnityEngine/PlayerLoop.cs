@@ -63,7 +63,6 @@ namespace UnityEngine
         public static void Step()
         {
             Time.deltaTime = step * Time.timeScale;
-            Time.time += Time.deltaTime;
             s_frame++;
             var active = live().Where(g => g.activeInHierarchy).SelectMany(g => g.m_components.ToList()).ToList();
             foreach (Component c in active)
@@ -196,7 +195,7 @@ namespace UnityEngine
             s_all.Clear(); s_coroutines.Clear(); s_destroy.Clear(); s_loads.Clear(); updaters.Clear();
             Resources.s_cache.Clear();
             PlayerPrefs.reload();
-            Time.timeScale = 1; Time.time = 0;
+            Time.timeScale = 1;
             Application.s_quit = false;
             loadScene(firstScene);
         }

@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Console.WriteLine(message); }
-        public static void LogWarning(object message) { Console.WriteLine("warning: " + message); }
         public static void LogError(object message) { Console.WriteLine("error: " + message); }
     }
 
@@ -21,7 +20,6 @@ namespace UnityEngine
     {
         public static float deltaTime;
         public static float timeScale = 1;
-        public static float time;
     }
 
     public enum KeyCode { Escape }
