@@ -50,10 +50,7 @@ public class GameTests
     [Fact]
     public void ALevelEndingAChapterOpensTheChapterOfferWhoseExitGoesOn()
     {
-        Host.StartLevelOne(("m_saveMaxLevel", 10));
-        Utils.m_instance.m_cruPlayLevel = 10;
-        Utils.m_instance.loadLayer_evaluate();
-        Host.Do("press btn_no");
+        Host.StartChapterOffer();
         Assert.DoesNotContain("open url: ", Host.Log);
         Assert.Equal("打开第 三 章节的所有关卡", Host.Get<UILabel>("buylevel(Clone)/data/item0/title/mess/bar/text").text);
         Assert.Equal("¥10.00元", Host.Get<UILabel>("buylevel(Clone)/data/item1/btn_buy/price/bar/text").text);

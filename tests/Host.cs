@@ -66,6 +66,15 @@ public static class Host
         PlayerLoop.Step();
     }
 
+    /// <summary>Level 11, the last of a chapter not yet bought, won and rated "later": the chapter offer opens.</summary>
+    public static void StartChapterOffer()
+    {
+        StartLevelOne(("m_saveMaxLevel", 10));
+        Utils.m_instance.m_cruPlayLevel = 10;
+        Utils.m_instance.loadLayer_evaluate();
+        Do("press btn_no");
+    }
+
     public static void Wait(float seconds) { PlayerLoop.Run(seconds); }
     public static void Do(params string[] lines) { foreach (string l in lines) Player.Exec(l); }
     public static GameObject Find(string path) { return Player.find(path); }

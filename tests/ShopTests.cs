@@ -35,10 +35,7 @@ public class ShopTests
     [Fact]
     public void ChapterAndAllLevelsBuysOpenLevelsAndReloadLevelSelect()
     {
-        Host.StartLevelOne(("m_saveMaxLevel", 10));
-        Utils.m_instance.m_cruPlayLevel = 10;
-        Utils.m_instance.loadLayer_evaluate();
-        Host.Do("press btn_no");
+        Host.StartChapterOffer();
         Android.Activity.PayForTests(true);
         Host.Do("press buylevel(Clone)/data/item0/btn_buy");
         PlayerLoop.Step();
