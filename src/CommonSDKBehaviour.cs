@@ -16,6 +16,11 @@ public class CommonSDKBehaviour : MonoBehaviour
         }
     }
 
+    void Awake()
+    {
+        _intance = this;
+    }
+
     //------------------------------1--init------
     public void GetDevInfo()
     {

@@ -163,6 +163,7 @@ public class Utils : MonoBehaviour
 	}
 
 	void changeColorA(float newValue){
+		if(!layer_evealuate) return;
 		layer_evealuate.transform.FindChild("data/btn_yes/info/mess/bar/text").GetComponent<UILabel>().color = new Color(1,1,1,newValue);
 		layer_evealuate.transform.FindChild("data/btn_no/info/mess/bar/text").GetComponent<UILabel>().color = new Color(1,1,1,newValue);
 		layer_evealuate.transform.FindChild("data/info/mess/bar/text").GetComponent<UILabel>().color = new Color(1,1,1,newValue);
@@ -482,8 +483,10 @@ public class Utils : MonoBehaviour
 				{
 					m_save_hpData = data.MAXHP;
 				}
-				// Assumes Iap.m_instance exists whenever a life is added.
-				Iap.m_instance.updateData("hp",0);
+				if(Iap.m_instance)
+				{
+					Iap.m_instance.updateData("hp",0);
+				}
 			}
 
 			m_cruCgTime = m_maxCgTime - (-curCGTime % m_maxCgTime);

@@ -7,8 +7,8 @@ using UnityEngine;
 
 public class audionlogic : MonoBehaviour {
     /// <summary>
-    /// Set in Awake by the most recent instance, so if a second copy loads, later calls go to that
-    /// copy.
+    /// Set in Awake by the most recent instance; an earlier copy is destroyed with its GameObject,
+    /// so later calls reach the only copy left.
     /// </summary>
     public static audionlogic m_instance = null;
     #region Music control
@@ -38,6 +38,10 @@ public class audionlogic : MonoBehaviour {
 
     void Awake()
     {
+        if (m_instance != null)
+        {
+            Destroy(m_instance.gameObject);
+        }
         m_instance = this;
 
         // Keeps this object, and the AudioSources it references, alive across scene loads so music

@@ -915,7 +915,7 @@ public class level : MonoBehaviour
 				Utils.m_instance.m_musicVolume = layer_setting.transform.FindChild("data/Slider_music").GetComponent<tk2dUIScrollbar>().Value;
 				if (!audionlogic.m_instance.m_audio_music.isPlaying)
 				{
-					updataMusidImg(1.0f);
+					updataMusidImg(Utils.m_instance.m_musicVolume);
 				}
 			}
 			

@@ -72,6 +72,7 @@ public class GameTests
         Host.Wait(0.5f);
         Assert.Equal("level", PlayerLoop.sceneName);
         Assert.Equal(1, Utils.m_instance.m_saveMaxLevel);
+        Assert.DoesNotContain("error", Host.Log);
     }
 
     [Fact]
