@@ -241,7 +241,7 @@ public class CinemaEventConstant {
 	public const int ENABLE_OTHERHERO = 28;
 	public const int HIDE_LONGZI=29;
 	public const int SHOW_ALLHERO=30;
-	public const int ROLR_LEAVE = 31;
+	public const int ROLE_LEAVE = 31;
 
     /// <summary>
     /// Highest sequential id; new event types should continue after 32.

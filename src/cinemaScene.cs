@@ -355,22 +355,22 @@ public class cinemaScene : MonoBehaviour {
 		cinemadata data = m_cinemeData[frameId];
 		eventType = data.m_eventid;
 		switch (eventType) {
-		case 0:
+		case CinemaEventConstant.EVENT_TALK:
 
 			break;
 		// The key id is used here as a delay in seconds before the next entry runs.
-		case 16:
+		case CinemaEventConstant.EVENT_TIME_PAUSE:
 			int randomIndex = data.m_keyid;
 
 			StartCoroutine(cinemaContinue(randomIndex));
 			break;
-		case 9:
+		case CinemaEventConstant.EVENT_VIBRATE:
 			break;
-		case 18:
+		case CinemaEventConstant.EVENT_GOTO_SCENE:
 			break;
 		// The end event. For scene 15 the screen fades to black over 1.5s, ends the scene at full
 		// black, then a second tween fades back out after a 1.5s delay.
-		case 17:
+		case CinemaEventConstant.EVENT_END_CINEMA:
 			if(m_curcinemaId == 15){
 				game.m_instance.layer_colorback.GetComponent<SpriteRenderer>().color = new Color(0,0,0,0);
 				game.m_instance.layer_colorback.gameObject.SetActive(true);
@@ -381,35 +381,35 @@ public class cinemaScene : MonoBehaviour {
 				endCinema();
 			}
 			return true;
-		case 22:
+		case CinemaEventConstant.JSON_TALK:
 			int textid = data.m_textid;
 			int keyid = data.m_keyid;
 			startDialog(keyid, textid);
 			break;
 		// When this scene has already been played once, the move demo is skipped and the next
 		// entry follows after 0.3s.
-		case 27:
+		case CinemaEventConstant.MOVEVIEW:
 			if(Utils.m_instance.m_saveIsPlayCinema_level4){ 
 				StartCoroutine(cinemaContinue(0.3f));
 			}else{
 				showTeachMoveView();
 			}
 			break;
-		case 28:
+		case CinemaEventConstant.ENABLE_OTHERHERO:
 			m_state = 0;
 			showOtherHeroAction1();
 			break;
-		case 29:
+		case CinemaEventConstant.HIDE_LONGZI:
 			game.m_instance.m_hero.GetComponent<playerController>().graphicsRoot.localRotation = Quaternion.identity;
 			game.m_instance.layer_map.transform.FindChild("data/map1/longzi").gameObject.SetActive(true);
 			game.m_instance.layer_map.transform.FindChild("data/map1/longzi").GetComponent<SkeletonAnimation>().AnimationName = "juqing";
 			break;
-		case 30:
+		case CinemaEventConstant.SHOW_ALLHERO:
 			game.m_instance.layer_colorback.GetComponent<SpriteRenderer>().color = new Color(0,0,0,0);
 			game.m_instance.layer_colorback.gameObject.SetActive(true);
 			game.m_instance.layer_colorback.GetComponent<SpriteRenderer>().DOColor(new Color(0,0,0,1),1.5f).OnComplete(this.showAllheroAction);
 			break;
-		case 31:
+		case CinemaEventConstant.ROLE_LEAVE:
 			game.m_instance.layer_map.transform.FindChild("data/map1/fenli").gameObject.SetActive(true);
 			game.m_instance.layer_map.transform.FindChild("data/map1/fenli").transform.position = game.m_instance.m_hero.transform.position;
 			if(game.m_instance.m_hero){
@@ -422,7 +422,7 @@ public class cinemaScene : MonoBehaviour {
 			break;
 		// Same replay skip as event 27, keyed on the level 1 flag. On first play the camera button
 		// is brought 20 units closer so it shows above the half-transparent backdrop.
-		case 32:
+		case CinemaEventConstant.WAITKEY_SHOWSECONDWORLD:
 			if(Utils.m_instance.m_saveIsPlayCinema_level1){
 				StartCoroutine(cinemaContinue(0.3f));
 			}else{
@@ -435,18 +435,18 @@ public class cinemaScene : MonoBehaviour {
 				game.m_instance.button_changeCamera.transform.FindChild("hand").gameObject.SetActive(true);
 			}
 			break;
-		case 23:
+		case CinemaEventConstant.TOSCENE:
 			break;
 		// Events 24 and 26 block taps until endWaitKey is called from outside.
-		case 24:
+		case CinemaEventConstant.WAIT:
 			m_waitKey = true;
 			break;
-		case 26:
+		case CinemaEventConstant.HH:
 			m_waitKey = true;
 			break;
 		// Starts the tutorial overlay. Taps then go to updateGameTeach instead of the event list,
 		// and the dialog text parts are hidden so only the teach layers show.
-		case 99:
+		case CinemaEventConstant.GameTeach:
 			layer_dialog.transform.FindChild("info").gameObject.SetActive(false);
 			layer_dialog.transform.FindChild("back").gameObject.SetActive(false);
 			layer_dialog.transform.FindChild("btn_showtext/icon").gameObject.SetActive(false);
