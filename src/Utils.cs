@@ -216,7 +216,7 @@ public class Utils : MonoBehaviour
 			m_saveCinmaState[i] = false;
 		}
 	
-		m_save_PlayTimeReward = new bool[6];		
+		m_save_PlayTimeReward = new bool[data.MAXREWARDLENTH];		
 		for(int i = 0; i < m_save_PlayTimeReward.Length; ++i)
 		{
 			m_save_PlayTimeReward[i] = false;

@@ -155,7 +155,7 @@ public class level : MonoBehaviour
 	public void haveRewards()
 	{
 		bool isHaveReward = false;
-		for(int i=0;i<6;i++)
+		for(int i=0;i<data.MAXREWARDLENTH;i++)
 		{
 			if (Utils.m_instance.m_save_playTime>=data.rewardData[i,0] && Utils.m_instance.m_save_PlayTimeReward[i] == false)
 			{
@@ -180,7 +180,7 @@ public class level : MonoBehaviour
 		
 		initGameCommonBtn (layer_common.transform);
 
-		for (int i=0; i<6; i++) {
+		for (int i=0; i<data.MAXREWARDLENTH; i++) {
 			GameObject getreward_game = layer_common.transform.FindChild("data/" + i).gameObject;
 			// A zero count leaves the prefab's own text for that item.
 			if (data.rewardData[i,1] != 0)
