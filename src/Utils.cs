@@ -230,11 +230,10 @@ public class Utils : MonoBehaviour
 		m_save_buyNewUserReward = false;
 		m_save_playTime = 0;
 
-		// One life regenerates every 600 seconds; the timestamp below is in whole seconds despite
-		// the method name.
+		// One life regenerates every 600 seconds; the timestamp below is in whole seconds.
 		m_maxCgTime = 600;
 		m_cruCgTime = m_maxCgTime;
-		m_saveAddHpCgTime = TickToMilliSec(System.DateTime.Now.Ticks);		
+		m_saveAddHpCgTime = TickToSec(System.DateTime.Now.Ticks);		
 
 		string strData = ((TextAsset)Resources.Load("cinemaData/ctext")).text;
 		JSONNode node = JSON.Parse(strData);		
@@ -463,7 +462,7 @@ public class Utils : MonoBehaviour
 		}
 
 		m_save_playTime += Time.deltaTime;
-		int curTicTime = TickToMilliSec(System.DateTime.Now.Ticks);
+		int curTicTime = TickToSec(System.DateTime.Now.Ticks);
 		// Seconds left until the next life: the current wait minus the time since the last
 		// regeneration stamp.
 		curCGTime = m_cruCgTime - (curTicTime - m_saveAddHpCgTime) ;
@@ -490,7 +489,7 @@ public class Utils : MonoBehaviour
 			}
 
 			m_cruCgTime = m_maxCgTime - (-curCGTime % m_maxCgTime);
-			m_saveAddHpCgTime = TickToMilliSec(System.DateTime.Now.Ticks);
+			m_saveAddHpCgTime = TickToSec(System.DateTime.Now.Ticks);
 			curCGTime = m_cruCgTime - (curTicTime - m_saveAddHpCgTime) ;
 		}
 		
@@ -503,9 +502,9 @@ public class Utils : MonoBehaviour
 	/// second). t_data is never assigned, so it is DateTime.MinValue and the result is seconds
 	/// since year 1, which is far above int.MaxValue before the cast.
 	/// </summary>
-	public static int TickToMilliSec(long tick)
+	public static int TickToSec(long tick)
 	{
-		return (int)((tick - t_data.Ticks) / 10000 / 1000);
+		return (int)((tick - t_data.Ticks) / System.TimeSpan.TicksPerMillisecond / 1000);
 	}
 
 	public void clear(Transform obj)

@@ -22,7 +22,7 @@ public static class Host
         {
             PlayerPrefs.SetInt("m_saveMaxLevel", 0);
             PlayerPrefs.SetInt("m_save_hpData", 6);
-            PlayerPrefs.SetInt("m_saveAddHpCgTime", Utils.TickToMilliSec(DateTime.Now.Ticks));
+            PlayerPrefs.SetInt("m_saveAddHpCgTime", Utils.TickToSec(DateTime.Now.Ticks));
             PlayerPrefs.SetInt("m_save_curDay", (int)(DateTime.Now.Ticks / TimeSpan.TicksPerDay));
             PlayerPrefs.SetInt("m_curLanguageId", -1);
             foreach (var (key, value) in saved)

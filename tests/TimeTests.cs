@@ -3,7 +3,7 @@ using Xunit;
 
 public class TimeTests
 {
-    static int now { get { return Utils.TickToMilliSec(DateTime.Now.Ticks); } }
+    static int now { get { return Utils.TickToSec(DateTime.Now.Ticks); } }
 
     [Fact]
     public void TheDaysPlayTimeGrowsAndANewDayResetsItWithItsRewards()
