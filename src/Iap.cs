@@ -250,7 +250,7 @@ public class Iap : MonoBehaviour {
     {
         if (GameObject.FindGameObjectWithTag(tag))
         {
-            GameObject go = GameObject.FindGameObjectWithTag(tag).gameObject;
+            GameObject go = GameObject.FindGameObjectWithTag(tag);
             if (go)
             {
                 if (go.transform.tag == "hp")
@@ -300,24 +300,24 @@ public class Iap : MonoBehaviour {
         {
             case shopId.buyTip:
                 {
-                    layerShop = Instantiate(Utils.m_instance.load("layer/buytip")) as GameObject;
+                    layerShop = Instantiate(Utils.m_instance.load("layer/buytip"));
                 } break;
              case shopId.buyLevel:
                 {
-                   layerShop= Instantiate(Utils.m_instance.load("layer/buylevel")) as GameObject;
+                   layerShop= Instantiate(Utils.m_instance.load("layer/buylevel"));
                 } break;
             case shopId.reward:
                 {
-                    layerShop = Instantiate(Utils.m_instance.load("layer/buyreward")) as GameObject;
+                    layerShop = Instantiate(Utils.m_instance.load("layer/buyreward"));
                 } break;
             case shopId.buyLitSingleTorch:
             case shopId.buyLitAllTorchs:
                 {
-                    layerShop= Instantiate(Utils.m_instance.load("layer/buylit")) as GameObject;
+                    layerShop= Instantiate(Utils.m_instance.load("layer/buylit"));
                 }break;
             default:
                 {
-                   layerShop= Instantiate(Utils.m_instance.load("layer/shop")) as GameObject;
+                   layerShop= Instantiate(Utils.m_instance.load("layer/shop"));
                 } break;
         }
         layerShop.transform.position = new Vector3(0, 0, transform.position.z - 30);
@@ -389,7 +389,7 @@ public class Iap : MonoBehaviour {
                     int flag = 0;
                     for (int i = 0; i < count; i++)
                     {
-                        GameObject go = Instantiate(Utils.m_instance.load("layer/item")).gameObject;
+                        GameObject go = Instantiate(Utils.m_instance.load("layer/item"));
                         float x = layerShop.transform.position.x + (i % w) * width - ((w - 1) * width / 2);
                         go.transform.position = new Vector3(x, layerShop.transform.position.y - (i / w) * height / 3 * 2 + ((h - 1) * (height / 3 * 2)) / 2, layerShop.transform.position.z - 3);
                         go.transform.parent = layerShop.transform.FindChild("data");

@@ -362,7 +362,7 @@ public class Utils : MonoBehaviour
 
 	public GameObject addeff(string file, Vector3 pos, string effname)
 	{
-		GameObject eff = (GameObject)GameObject.Instantiate(Utils.m_instance.load(file));
+		GameObject eff = GameObject.Instantiate(Utils.m_instance.load(file));
 		
 		// Effects go 30 units in front of this object on z so they draw over the scene.
 		eff.transform.position = new Vector3(pos.x, pos.y, this.transform.position.z - 30);

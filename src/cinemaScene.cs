@@ -266,7 +266,7 @@ public class cinemaScene : MonoBehaviour {
     /// </summary>
     void showTeachLayer(string name, bool show) {
         if (show) {
-			mTeach = UnityEngine.GameObject.Instantiate(UnityEngine.Resources.Load("layer/" + name)) as UnityEngine.GameObject;
+			mTeach = Instantiate(Resources.Load("layer/" + name)) as GameObject;
             mTeach.transform.parent = layer_dialog.transform;
 			mTeach.transform.position = layer_dialog.transform.position;
 			mTeach.name = name;
@@ -360,9 +360,7 @@ public class cinemaScene : MonoBehaviour {
 			break;
 		// The key id is used here as a delay in seconds before the next entry runs.
 		case CinemaEventConstant.EVENT_TIME_PAUSE:
-			int randomIndex = data.m_keyid;
-
-			StartCoroutine(cinemaContinue(randomIndex));
+			StartCoroutine(cinemaContinue(data.m_keyid));
 			break;
 		case CinemaEventConstant.EVENT_VIBRATE:
 			break;
@@ -382,9 +380,7 @@ public class cinemaScene : MonoBehaviour {
 			}
 			return true;
 		case CinemaEventConstant.JSON_TALK:
-			int textid = data.m_textid;
-			int keyid = data.m_keyid;
-			startDialog(keyid, textid);
+			startDialog(data.m_keyid, data.m_textid);
 			break;
 		// When this scene has already been played once, the move demo is skipped and the next
 		// entry follows after 0.3s.
@@ -587,7 +583,6 @@ public class cinemaScene : MonoBehaviour {
 	/// Always returns 1, whatever the character.
 	/// </summary>
 	private int utf8_char_len( char firstByte) {
-		int utf8charlen = 1;
-		return utf8charlen;
+		return 1;
 	}
 }

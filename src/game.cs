@@ -48,7 +48,7 @@ public class game : MonoBehaviour {
 		GameObject map = Utils.m_instance.load("map/" + Utils.m_instance.m_cruPlayLevel);
 		if(map)
 		{
-			GameObject mapData = (GameObject)Instantiate(map);
+			GameObject mapData = Instantiate(map);
 			mapData.transform.parent = layer_map;
 			mapData.name = "data";
 		}

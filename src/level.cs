@@ -173,7 +173,7 @@ public class level : MonoBehaviour
 	public void loadLayer_playTime()
 	{
 		m_showLayer = true;
-		layer_common = (GameObject)Instantiate (Utils.m_instance.load ("layer/playtime"));
+		layer_common = Instantiate (Utils.m_instance.load ("layer/playtime"));
 		// The z offset of -20 draws the overlay in front of the settings layer, which sits at -10.
 		layer_common.transform.position = new Vector3 (layer_ui.transform.position.x, layer_ui.transform.position.y, layer_ui.transform.position.z - 20);
 		layer_common.transform.parent = layer_ui.transform;
@@ -507,7 +507,7 @@ public class level : MonoBehaviour
 		// are subscribed a single time.
 		if (layer_setting == null)
 		{
-			layer_setting = (GameObject)Instantiate (Utils.m_instance.load ("layer/setting"));
+			layer_setting = Instantiate (Utils.m_instance.load ("layer/setting"));
 			layer_setting.transform.parent = layer_ui.transform;
 			layer_setting.transform.position = new Vector3 (layer_ui.transform.position.x, layer_ui.transform.position.y, layer_ui.transform.position.z - 10);
 			
@@ -539,7 +539,7 @@ public class level : MonoBehaviour
 	
 	void loadlayer_about()
 	{
-		layer_common = (GameObject)Instantiate (Utils.m_instance.load ("layer/about"));
+		layer_common = Instantiate (Utils.m_instance.load ("layer/about"));
 		
 		layer_common.transform.position = new Vector3 (layer_ui.transform.position.x, layer_ui.transform.position.y, layer_ui.transform.position.z - 20);
 		layer_common.transform.parent = layer_ui.transform;
@@ -561,7 +561,7 @@ public class level : MonoBehaviour
 	public void loadLayer_tip()
 	{
 		m_showLayer = true;
-		layer_common = (GameObject)Instantiate (Utils.m_instance.load ("layer/tip"));
+		layer_common = Instantiate (Utils.m_instance.load ("layer/tip"));
 		
 		layer_common.transform.position = new Vector3 (layer_ui.transform.position.x, layer_ui.transform.position.y, layer_ui.transform.position.z - 20);
 		layer_common.transform.parent = layer_ui.transform;
@@ -569,7 +569,7 @@ public class level : MonoBehaviour
 		initGameCommonBtn (layer_common.transform);
 		Vector3 iterm_deltPos = layer_common.transform.FindChild ("data/tiplevelbtnpos").transform.position;
 		for (int i=0; i<data.curPageLenth.Length; i++) {
-			GameObject iterm = (GameObject)Instantiate (Utils.m_instance.load ("layer/tiplevelbtn"));
+			GameObject iterm = Instantiate (Utils.m_instance.load ("layer/tiplevelbtn"));
 			iterm.transform.position = iterm_deltPos;
 			// Chapter buttons stack downward, 0.86 apart. Each is named by its index so
 			// updateTipPage can find "data/<i>/icon".
@@ -615,7 +615,7 @@ public class level : MonoBehaviour
 		int curCount = data.curPageLenth [m_curSelectTipPageId];
 
 		for (int i=0; i<curCount; i++) {
-			GameObject iterm = (GameObject)Instantiate (Utils.m_instance.load ("layer/tipitem"));
+			GameObject iterm = Instantiate (Utils.m_instance.load ("layer/tipitem"));
 			// Items are 3.2 tall and centred 6.8 to the right of the content origin. Item 2 is
 			// centred 1.6 + 6.4 = 8.0 below the top.
 			iterm.transform.position = new Vector3 (contenTransfrom.position.x + leftPosX_common, contenTransfrom.position.y - iterm_height/2 - i*iterm_height, contenTransfrom.transform.position.z);
@@ -640,7 +640,7 @@ public class level : MonoBehaviour
 	
 	void loadlayer_language()
 	{
-		layer_common = (GameObject)Instantiate (Utils.m_instance.load ("layer/language"));
+		layer_common = Instantiate (Utils.m_instance.load ("layer/language"));
 		
 		layer_common.transform.position = new Vector3 (layer_ui.transform.position.x, layer_ui.transform.position.y, layer_ui.transform.position.z - 20);
 		layer_common.transform.parent = layer_ui.transform;
@@ -658,7 +658,7 @@ public class level : MonoBehaviour
 		for (int i = 0; i<=languageConstant.cn_f; i++) {
 			float posx = (i%2) * itermWidth - itermWidth/2;
 			float posy = - (i/2) *itermHeight + languageConstant.cn_f/2*itermHeight/2;
-			GameObject iterm = (GameObject)Instantiate (Utils.m_instance.load ("lanButton"));
+			GameObject iterm = Instantiate (Utils.m_instance.load ("lanButton"));
 			iterm.transform.parent = layer_common.transform.FindChild("data/list").transform;
 			iterm.transform.position = new Vector3 (posx, posy, layer_common.transform.FindChild("data/list").transform.position.z);
 			iterm.transform.FindChild("info/mess/bar/text").GetComponent<UILabel>().text = languageConstant.s_language[i];
@@ -876,7 +876,7 @@ public class level : MonoBehaviour
 		
 		audionlogic.m_instance.PlaySoundKeyPress();
 		
-		GameObject eff = (GameObject)Instantiate (Utils.m_instance.load ("eff/levelbutton"));
+		GameObject eff = Instantiate (Utils.m_instance.load ("eff/levelbutton"));
 		eff.transform.position = new Vector3 (source.transform.position.x, source.transform.position.y, this.transform.position.z);
 		eff.transform.parent = this.transform;
 		

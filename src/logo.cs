@@ -42,7 +42,7 @@ public class logo : MonoBehaviour {
 		}
 		// Only the third logo gets a white background, and the "info" child is hidden from then
 		// on.
-		Camera.main.GetComponent<Camera>().backgroundColor = (m_logoIndex == 2) ?Color.white:Color.black;
+		Camera.main.backgroundColor = (m_logoIndex == 2) ?Color.white:Color.black;
 		if(m_logoIndex == 2)
 		{
 			transform.FindChild("info").gameObject.SetActive(false);

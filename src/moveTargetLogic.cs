@@ -22,7 +22,7 @@ public class moveTargetLogic : MonoBehaviour {
 
 	void Awake()
 	{
-		controller = GetComponent<CharacterController>() as CharacterController;
+		controller = GetComponent<CharacterController>();
 	}
 
 	// Use this for initialization
@@ -97,8 +97,7 @@ public class moveTargetLogic : MonoBehaviour {
 		switch(m_type)
 		{
 			case SWITCH_TYPE.MOVE_LEFT:
-				m_moveSpeedX = speed;
-				m_moveSpeedX = -m_moveSpeedX;
+				m_moveSpeedX = -speed;
 				break;
 			case SWITCH_TYPE.MOVE_RIGHT:
 				m_moveSpeedX = speed;
@@ -107,8 +106,7 @@ public class moveTargetLogic : MonoBehaviour {
 				m_moveSpeedY = speed;
 				break;
 			case SWITCH_TYPE.MOVE_DOWN:
-				m_moveSpeedY = speed;
-				m_moveSpeedY = -m_moveSpeedY;
+				m_moveSpeedY = -speed;
 				break;
 			case SWITCH_TYPE.ROTATE:
 				break;

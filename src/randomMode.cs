@@ -42,7 +42,7 @@ public class randomMode : MonoBehaviour {
 			
 			// Centre of column index in a grid of m_count_x columns; e.g. index 1 with 2 columns
 			// gives 0.5 + 0.25 = 0.75.
-			x =  (float)m_actionList[m_curAction] * 1f/m_count_x + 1f/m_count_x/2;
+			x =  m_actionList[m_curAction] * 1f/m_count_x + 1f/m_count_x/2;
 			game.m_instance.randomSecordWorld(new Vector3(x,0,0),1f/m_count_x,1,false);
 			break;
 		case RANDOM_TYPE.MOVE_UP_DOWN:
