@@ -51,13 +51,13 @@ public class Iap : MonoBehaviour {
         }
     }
 
-    public void showTextTip(string sss)
+    public void showTextTip(string tip)
     {
         using (AndroidJavaClass jc = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
         {
             using (AndroidJavaObject jo = jc.GetStatic<AndroidJavaObject>("currentActivity"))
             {
-                jo.Call("toTip", sss);
+                jo.Call("toTip", tip);
             }
         }
     }
@@ -433,10 +433,10 @@ public class Iap : MonoBehaviour {
 
     void initGameCommonBtn(Transform parent)
     {
-        tk2dButton[] ds = parent.GetComponentsInChildren<tk2dButton>(true);
-        for (int i = 0; i < ds.Length; i++)
+        tk2dButton[] tk2dbuttons = parent.GetComponentsInChildren<tk2dButton>(true);
+        for (int i = 0; i < tk2dbuttons.Length; i++)
         {
-            ds[i].ButtonPressedEvent += event_btnUi;
+            tk2dbuttons[i].ButtonPressedEvent += event_btnUi;
         }
     }
 

@@ -14,11 +14,11 @@ public class audionlogic : MonoBehaviour {
     #region Music control
 	 public AudioSource m_audio_music;
     #endregion
-    #region Music control
+    #region Fire music
      public AudioSource m_audio_music_fire;
     #endregion
 
-      #region m_music_wind
+      #region Wind music
      public AudioSource m_audio_music_wind;
     #endregion
     #region Sound control
@@ -26,7 +26,7 @@ public class audionlogic : MonoBehaviour {
     #endregion
      public AudioSource m_audio_sound_walk;
      
-    #region Volume control
+    #region Current clips
     /// <summary>
     /// Holds the clip from the latest music, fire or wind request; all three channels write this
     /// one field.
@@ -121,7 +121,7 @@ public class audionlogic : MonoBehaviour {
         StopMusic_wind();
     }
     #endregion
-    #region Music control
+    #region Fire music
     public void StopMusic_fire()
     {
         if (m_audio_music_fire.isPlaying)
@@ -141,7 +141,7 @@ public class audionlogic : MonoBehaviour {
     }
     #endregion
 
-    #region Music control
+    #region Wind music
   
     public void StopMusic_wind() 
     {
@@ -163,7 +163,7 @@ public class audionlogic : MonoBehaviour {
 
     #endregion
 
-    #region Music control
+    #region Sound control
 
     public void PlaySoundKeyPress()
     {

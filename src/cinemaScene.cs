@@ -245,10 +245,10 @@ public class cinemaScene : MonoBehaviour {
             case 6:
                 transform.FindChild("data/colorback").GetComponent<tk2dSprite>().DOColor(new Color(1, 1, 1, 0), 0.5f).OnComplete(this.endCinema);
 
-				GameObject[] hhh = GameObject.FindGameObjectsWithTag("teach");
-				for(int i = 0; i < hhh.Length; i++){
-					if(hhh[i].GetComponentInChildren<hjlogic>() && !hhh[i].GetComponentInChildren<hjlogic>().islit){
-						hhh[i].transform.FindChild("hand").gameObject.SetActive(false);
+				GameObject[] teachObjects = GameObject.FindGameObjectsWithTag("teach");
+				for(int i = 0; i < teachObjects.Length; i++){
+					if(teachObjects[i].GetComponentInChildren<hjlogic>() && !teachObjects[i].GetComponentInChildren<hjlogic>().islit){
+						teachObjects[i].transform.FindChild("hand").gameObject.SetActive(false);
 					}
 				}
 
@@ -276,8 +276,8 @@ public class cinemaScene : MonoBehaviour {
 			mTeach.transform.localScale = new Vector3(1, 0, 1);
             mTeach.transform.DOScaleY (1, 0.8f).OnComplete(this.teachOpenActionEnd);
         } else {
-            GameObject curTeah = layer_dialog.transform.FindChild(name).gameObject;
-            curTeah.transform.DOScaleY(0, 0.8f).OnComplete(this.teachClosedActionEnd);
+            GameObject curTeach = layer_dialog.transform.FindChild(name).gameObject;
+            curTeach.transform.DOScaleY(0, 0.8f).OnComplete(this.teachClosedActionEnd);
         }
     }
 
@@ -294,10 +294,10 @@ public class cinemaScene : MonoBehaviour {
         updateGameTeach();
 
 		if(teachState == 5){
-			GameObject[] hhh = GameObject.FindGameObjectsWithTag("teach");
-			for(int i = 0; i < hhh.Length; i++){
-				if(hhh[i].GetComponentInChildren<hjlogic>() && !hhh[i].GetComponentInChildren<hjlogic>().islit){
-					hhh[i].transform.FindChild("hand").gameObject.SetActive(true);
+			GameObject[] teachObjects = GameObject.FindGameObjectsWithTag("teach");
+			for(int i = 0; i < teachObjects.Length; i++){
+				if(teachObjects[i].GetComponentInChildren<hjlogic>() && !teachObjects[i].GetComponentInChildren<hjlogic>().islit){
+					teachObjects[i].transform.FindChild("hand").gameObject.SetActive(true);
 				}
 			}
 		}
@@ -308,14 +308,14 @@ public class cinemaScene : MonoBehaviour {
 	/// white, so any tint is lost.
 	/// </summary>
 	public void hideUi(bool hide, Transform curtrans){
-		tk2dSprite[] hhh = curtrans.GetComponentsInChildren<tk2dSprite>();
-		for(int i = 0; i < hhh.Length; i++){
-			hhh[i].DOColor(new Color(1,1,1,(hide) ? 0 : 1), 0.8f);
+		tk2dSprite[] sprites = curtrans.GetComponentsInChildren<tk2dSprite>();
+		for(int i = 0; i < sprites.Length; i++){
+			sprites[i].DOColor(new Color(1,1,1,(hide) ? 0 : 1), 0.8f);
 		}
 
-		tk2dTextMesh[] ttt = curtrans.GetComponentsInChildren<tk2dTextMesh>();
-		for(int i = 0; i < ttt.Length; i++){
-			ttt[i].DOColor(new Color(1,1,1,(hide) ? 0 : 1), 0.8f);
+		tk2dTextMesh[] texts = curtrans.GetComponentsInChildren<tk2dTextMesh>();
+		for(int i = 0; i < texts.Length; i++){
+			texts[i].DOColor(new Color(1,1,1,(hide) ? 0 : 1), 0.8f);
 		}
 	}
 

@@ -54,15 +54,15 @@ public class phyrectLogic : MonoBehaviour {
 				}
 				// map1 layer uses effects 1 and 2, any other layer 3 and 4; both inherit this
 				// object's layer.
-				GameObject TO = Instantiate(Utils.m_instance.load("fx/fx_ice"+ (mapTag == data.LayerId_map1?1:3)));
-				TO.transform.parent = transform.parent.transform;
-				TO.transform.position = this.transform.position;
-				TO.gameObject.layer = gameObject.layer;
+				GameObject eff = Instantiate(Utils.m_instance.load("fx/fx_ice"+ (mapTag == data.LayerId_map1?1:3)));
+				eff.transform.parent = transform.parent.transform;
+				eff.transform.position = this.transform.position;
+				eff.gameObject.layer = gameObject.layer;
 				
-				TO = Instantiate(Utils.m_instance.load("fx/fx_ice"+ (mapTag == data.LayerId_map1?2:4)));
-				TO.transform.parent = transform.parent.transform;
-				TO.transform.position = this.transform.position;
-				TO.gameObject.layer = gameObject.layer;
+				eff = Instantiate(Utils.m_instance.load("fx/fx_ice"+ (mapTag == data.LayerId_map1?2:4)));
+				eff.transform.parent = transform.parent.transform;
+				eff.transform.position = this.transform.position;
+				eff.gameObject.layer = gameObject.layer;
 			}
 		}
 	}
@@ -70,9 +70,9 @@ public class phyrectLogic : MonoBehaviour {
 	/// <summary>
 	/// Starts the 4-second countdown and stores the layer id that picks the effects.
 	/// </summary>
-	public void showBomp(int layetid)
+	public void showBomp(int layerId)
 	{
 		m_showBompAction = true;
-		mapTag = layetid;
+		mapTag = layerId;
 	}
 }
