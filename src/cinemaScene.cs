@@ -416,7 +416,7 @@ public class cinemaScene : MonoBehaviour {
 			game.m_instance.m_hero2.gameObject.SetActive(false);
 			}
 			break;
-		// Same replay skip as event 27, keyed on the level 1 flag. On first play the camera button
+		// Same replay skip as MOVEVIEW, keyed on the level 1 flag. On first play the camera button
 		// is brought 20 units closer so it shows above the half-transparent backdrop.
 		case CinemaEventConstant.WAITKEY_SHOWSECONDWORLD:
 			if(Utils.m_instance.m_saveIsPlayCinema_level1){
@@ -433,7 +433,7 @@ public class cinemaScene : MonoBehaviour {
 			break;
 		case CinemaEventConstant.TOSCENE:
 			break;
-		// Events 24 and 26 block taps until endWaitKey is called from outside.
+		// WAIT and HH block taps until endWaitKey is called from outside.
 		case CinemaEventConstant.WAIT:
 			m_waitKey = true;
 			break;
